@@ -79,4 +79,59 @@ SELECT l.*, c.Content FROM BoardList l
 LEFT JOIN BoardContent c ON c.BoardID = l.BoardID AND c.GroupID = l.GroupID AND c.GroupStep = l.GroupStep
 WHERE l.BoardID = BoardID AND l.GroupID = GroupID AND l.GroupStep = GroupStep //
 
+-- 검색조건에 맞는 글의 건수 (INT)
+CREATE PROCEDURE getTotalRecodeCount(BoardID VARCHAR(12), SearchOption VARCHAR(10), SearchKey VARCHAR(30))
+BEGIN
+    DECLARE totalRecodeCount INT;
+    SELECT COUNT(*) INTO totalRecodeCount FROM BoardList l
+    LEFT JOIN BoardContent c ON c.BoardID = l.BoardID AND c.GroupID = l.GroupID AND c.GroupStep = l.GroupStep
+    WHERE l.BoardID = BoardID AND searchMatch(SearchOption, SearchKey, l.Subject, l.Writer, l.Email, c.Content);
+    SELECT totalRecodeCount AS TotalRecodeCount;
+END //
+
+CREATE PROCEDURE updateBoardList(BoardID VARCHAR(12), GroupID INT, GroupStep INT, Subject VARCHAR(120),
+    Writer VARCHAR(12), Email VARCHAR(50), FileName VARCHAR(12), FileSize VARCHAR(12), Password VARCHAR(12))
+UPDATE BoardList l SET l.Subject = Subject, l.Writer = Writer, l.Email = Email, l.FileName = FileName,
+    l.FileSize = FileSize, l.Password = Password
+WHERE l.BoardID = BoardID AND l.GroupID = GroupID AND l.GroupStep = GroupStep //
+
+CREATE PROCEDURE updateBoardContent(BoardID VARCHAR(12), GroupID INT, GroupStep INT, Content TEXT)
+UPDATE BoardContent c SET c.Content = Content
+WHERE c.BoardID = BoardID AND c.GroupID = GroupID AND c.GroupStep = GroupStep //
+
+CREATE PROCEDURE deleteBoardList(BoardID VARCHAR(12), GroupID INT, GroupStep INT)
+DELETE FROM BoardList WHERE BoardList.BoardID = BoardID AND BoardList.GroupID = GroupID AND BoardList.GroupStep = GroupStep //
+
+CREATE PROCEDURE deleteBoardContent(BoardID VARCHAR(12), GroupID INT, GroupStep INT)
+DELETE FROM BoardContent WHERE BoardContent.BoardID = BoardID AND BoardContent.GroupID = GroupID AND BoardContent.GroupStep = GroupStep //
+
+CREATE PROCEDURE incrementReadCount(BoardID VARCHAR(12), GroupID INT, GroupStep INT)
+UPDATE BoardList l SET l.ReadCount = l.ReadCount + 1
+WHERE l.BoardID = BoardID AND l.GroupID = GroupID AND l.GroupStep = GroupStep //
+
+CREATE PROCEDURE incrementDownloadCount(BoardID VARCHAR(12), GroupID INT, GroupStep INT)
+UPDATE BoardList l SET l.DownloadCount = l.DownloadCount + 1
+WHERE l.BoardID = BoardID AND l.GroupID = GroupID AND l.GroupStep = GroupStep //
+
+-- 답글이 들어갈 GroupStep: 부모 뒤에서 부모보다 깊지 않은 첫 글의 자리, 없으면 글타래의 끝 다음 (INT)
+CREATE PROCEDURE getGroupStep(BoardID VARCHAR(12), GroupID INT, GroupStep INT, GroupDepth INT)
+BEGIN
+    DECLARE newGroupStep INT;
+    SELECT COALESCE(MIN(CASE WHEN l.GroupStep > GroupStep AND l.GroupDepth <= GroupDepth THEN l.GroupStep END),
+        MAX(l.GroupStep) + 1) INTO newGroupStep
+    FROM BoardList l WHERE l.BoardID = BoardID AND l.GroupID = GroupID;
+    SELECT newGroupStep AS GroupStep;
+END //
+
+-- 글타래에서 @GroupStep 이후의 글을 한 칸씩 밀어 답글 자리를 만든다 (키가 겹치지 않게 뒤에서부터)
+CREATE PROCEDURE incrementGroupStepBoardList(BoardID VARCHAR(12), GroupID INT, GroupStep INT)
+UPDATE BoardList SET BoardList.GroupStep = BoardList.GroupStep + 1
+WHERE BoardList.BoardID = BoardID AND BoardList.GroupID = GroupID AND BoardList.GroupStep >= GroupStep
+ORDER BY BoardList.GroupStep DESC //
+
+CREATE PROCEDURE incrementGroupStepBoardContent(BoardID VARCHAR(12), GroupID INT, GroupStep INT)
+UPDATE BoardContent SET BoardContent.GroupStep = BoardContent.GroupStep + 1
+WHERE BoardContent.BoardID = BoardID AND BoardContent.GroupID = GroupID AND BoardContent.GroupStep >= GroupStep
+ORDER BY BoardContent.GroupStep DESC //
+
 DELIMITER ;
