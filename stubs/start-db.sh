@@ -5,7 +5,8 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 RUN_DIR=${RUN_DIR:-/tmp/dallalia}
-for pid in "$RUN_DIR"/*.pid; do [ -f "$pid" ] && kill "$(cat "$pid")" 2>/dev/null; rm -f "$pid"; done
+kill $(cat "$RUN_DIR"/*.pid 2> /dev/null) 2> /dev/null || true
+rm -f "$RUN_DIR"/*.pid
 sleep 1
 rm -rf "$RUN_DIR/db" && mkdir -p "$RUN_DIR/db"
 DB="$RUN_DIR/db"
