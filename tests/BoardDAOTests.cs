@@ -9,13 +9,6 @@ namespace DallaLia.Tests
     {
         private readonly BoardDAO dao = new BoardDAO(ConnectionString);
 
-        // Writes a post through BoardFramework and returns where it stands.
-        private static BoardVariable.BoardIdentifier Write(string subject)
-        {
-            new BoardFramework(ConnectionString).insertBoard(Post("Test", subject));
-            return new BoardVariable.BoardIdentifier { boardID = "Test", groupID = (int)List("Test", subject)[0]["GroupID"], groupStep = 1 };
-        }
-
         private DataRow Read(BoardVariable.BoardIdentifier post)
         {
             return dao.getBoardInfomation(post).getBoardInfomation[0];

@@ -32,6 +32,13 @@ namespace DallaLia.Tests
             return new BoardFramework(ConnectionString).getBoardList(variable).Tables["BoardList"].Rows.Cast<DataRow>().ToArray();
         }
 
+        // Writes a post on "Test" through BoardFramework and returns where it stands.
+        public static BoardVariable.BoardIdentifier Write(string subject)
+        {
+            new BoardFramework(ConnectionString).insertBoard(Post("Test", subject));
+            return new BoardVariable.BoardIdentifier { boardID = "Test", groupID = (int)List("Test", subject)[0]["GroupID"], groupStep = 1 };
+        }
+
         public static string NewKey(string job)
         {
             return job + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -67,8 +74,7 @@ namespace DallaLia.Tests
         public void getBoardInfomation_readsThePostWithKoreanTextIntact()
         {
             string subject = NewKey("게시글 읽기");
-            new BoardFramework(ConnectionString).insertBoard(Post("Test", subject));
-            var post = new BoardVariable.BoardIdentifier { boardID = "Test", groupID = (int)List("Test", subject)[0]["GroupID"], groupStep = 1 };
+            var post = Write(subject);
 
             DataTable read = new BoardFramework(ConnectionString).getBoardInfomation(post).Tables["getBoardInfomation"];
             Assert.Equal(subject, read.Rows[0]["Subject"]);

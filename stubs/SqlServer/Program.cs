@@ -69,14 +69,15 @@ class TdsSession(TcpClient client, string mariaDb)
     {
         const int chunk = 4088;
         byte packetID = 1;
-        for (int offset = 0; offset < body.Length || offset == 0; offset += chunk)
+        int offset = 0;
+        do
         {
             int length = Math.Min(chunk, body.Length - offset);
-            bool last = offset + length >= body.Length;
+            bool last = offset + length == body.Length;
             stream.Write(new byte[] { 0x04, (byte)(last ? 1 : 0), (byte)((length + 8) >> 8), (byte)(length + 8), 0, 0, packetID++, 0 });
             stream.Write(body, offset, length);
-            if (last) break;
-        }
+            offset += length;
+        } while (offset < body.Length);
     }
 
     static void Login(BinaryWriter w)
@@ -174,14 +175,15 @@ class TdsSession(TcpClient client, string mariaDb)
             w.Write((byte)0xD1);
             for (int i = 0; i < sizes.Length; i++)
             {
-                if (sizes[i] > 0)
+                if (reader.IsDBNull(i))
                 {
-                    w.Write(reader.IsDBNull(i) ? (byte)0 : sizes[i]);
-                    if (reader.IsDBNull(i)) continue;
+                    if (sizes[i] > 0) w.Write((byte)0); else w.Write(ulong.MaxValue);
+                }
+                else if (sizes[i] > 0)
+                {
+                    w.Write(sizes[i]);
                     if (sizes[i] == 4) w.Write(reader.GetInt32(i)); else w.Write(reader.GetInt64(i));
                 }
-                else if (reader.IsDBNull(i))
-                    w.Write(ulong.MaxValue);
                 else
                 {
                     byte[] text = Encoding.Unicode.GetBytes(Convert.ToString(reader.GetValue(i)));
