@@ -35,6 +35,7 @@ namespace DallaLia.Tests
             Assert.True(dao.hasEditPermission(post, "Test", "admin"));
             Assert.True(dao.hasEditPermission(post, "Test", "pw"));
             Assert.False(dao.hasEditPermission(post, "Test", "other"));
+            Assert.NotEqual("pw", Read(post)["Password"]);
         }
 
         [Fact]
@@ -46,6 +47,7 @@ namespace DallaLia.Tests
             Assert.True(dao.updateBoardContent(new BoardVariable.BoardContentInput { content = "고친 본문" }, post));
             Assert.Equal("고친 제목", Read(post)["Subject"]);
             Assert.Equal("고친 본문", Read(post)["Content"]);
+            Assert.NotEqual("pw", Read(post)["Password"]);
 
             post.groupStep = 99;
             Assert.False(dao.updateBoardList(list, post));

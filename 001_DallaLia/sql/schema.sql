@@ -20,7 +20,7 @@ CREATE TABLE BoardList (
     Email VARCHAR(50),
     FileName VARCHAR(12),
     FileSize VARCHAR(12),
-    Password VARCHAR(12),
+    Password VARCHAR(100),
     ReadCount INT NOT NULL DEFAULT 0,
     DownloadCount INT NOT NULL DEFAULT 0,
     PRIMARY KEY (BoardID, GroupID, GroupStep)
@@ -62,7 +62,7 @@ CREATE PROCEDURE insertBoardContent(BoardID VARCHAR(12), GroupID INT, GroupStep 
 INSERT INTO BoardContent (BoardID, GroupID, GroupStep, Content) VALUES (BoardID, GroupID, GroupStep, Content) //
 
 CREATE PROCEDURE insertBoardList(BoardID VARCHAR(12), GroupID INT, GroupStep INT, GroupDepth INT,
-    Subject VARCHAR(120), Writer VARCHAR(12), Email VARCHAR(50), FileName VARCHAR(12), FileSize VARCHAR(12), Password VARCHAR(12))
+    Subject VARCHAR(120), Writer VARCHAR(12), Email VARCHAR(50), FileName VARCHAR(12), FileSize VARCHAR(12), Password VARCHAR(100))
 INSERT INTO BoardList (BoardID, GroupID, GroupStep, GroupDepth, Subject, Writer, Email, FileName, FileSize, Password)
 VALUES (BoardID, GroupID, GroupStep, GroupDepth, Subject, Writer, Email, FileName, FileSize, Password) //
 
@@ -90,7 +90,7 @@ BEGIN
 END //
 
 CREATE PROCEDURE updateBoardList(BoardID VARCHAR(12), GroupID INT, GroupStep INT, Subject VARCHAR(120),
-    Writer VARCHAR(12), Email VARCHAR(50), FileName VARCHAR(12), FileSize VARCHAR(12), Password VARCHAR(12))
+    Writer VARCHAR(12), Email VARCHAR(50), FileName VARCHAR(12), FileSize VARCHAR(12), Password VARCHAR(100))
 UPDATE BoardList l SET l.Subject = Subject, l.Writer = Writer, l.Email = Email, l.FileName = FileName,
     l.FileSize = FileSize, l.Password = Password
 WHERE l.BoardID = BoardID AND l.GroupID = GroupID AND l.GroupStep = GroupStep //

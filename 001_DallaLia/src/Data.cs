@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Data;
 using System.Data.SqlClient;
+using System.Security.Cryptography;
 
 namespace DallaLia
 {
@@ -107,12 +108,15 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int totalRecodeCount = (int)myCommand.ExecuteScalar();
-                myConnection.Close();
                 return totalRecodeCount;
             }
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -137,12 +141,15 @@ namespace DallaLia
                 {
                     groupID = (int)myCommand.ExecuteScalar();
                 }
-                myConnection.Close();
                 return groupID;
             }
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -163,12 +170,15 @@ namespace DallaLia
                 myConnection.Open();
 
                 int newGroupStep = (int)myCommand.ExecuteScalar();
-                myConnection.Close();
                 return newGroupStep;
             }
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -187,7 +197,7 @@ namespace DallaLia
                 BoardDataSet ds2 = getBoardInfomation(BIvariable);
                 string userPassword = ds2.getBoardInfomation[0].Password.ToString();
 
-                if (password.Equals(adminPasswsord) || password.Equals(userPassword))
+                if (password.Equals(adminPasswsord) || hashPassword(password, userPassword).Equals(userPassword))
                 {
                     return true;
                 }
@@ -199,6 +209,27 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+        }
+
+        // 글 비밀번호를 PBKDF2로 해시하여 "솔트:해시" 로 만든다. 저장된 값(saved)이 있으면 그 솔트를, 없으면 새 솔트를 쓴다.
+        private static string hashPassword(string password, string saved)
+        {
+            byte[] salt = new byte[16];
+            if (saved == null)
+            {
+                using (RandomNumberGenerator random = RandomNumberGenerator.Create())
+                {
+                    random.GetBytes(salt);
+                }
+            }
+            else
+            {
+                salt = Convert.FromBase64String(saved.Split(':')[0]);
+            }
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, salt, 100000, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
             }
         }
 
@@ -241,7 +272,6 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -254,6 +284,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -273,7 +307,6 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -286,6 +319,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -306,13 +343,12 @@ namespace DallaLia
             myCommand.Parameters.Add("@Email", SqlDbType.VarChar, 50).Value = variable.email;
             myCommand.Parameters.Add("@FileName", SqlDbType.VarChar, 12).Value = variable.fileName;
             myCommand.Parameters.Add("@FileSize", SqlDbType.VarChar, 12).Value = variable.fileSize;
-            myCommand.Parameters.Add("@Password", SqlDbType.VarChar, 12).Value = variable.password;
+            myCommand.Parameters.Add("@Password", SqlDbType.VarChar, 100).Value = hashPassword(variable.password, null);
 
             try
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -325,6 +361,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -343,13 +383,12 @@ namespace DallaLia
             myCommand.Parameters.Add("@Email", SqlDbType.VarChar, 50).Value = variable.email;
             myCommand.Parameters.Add("@FileName", SqlDbType.VarChar, 12).Value = variable.fileName;
             myCommand.Parameters.Add("@FileSize", SqlDbType.VarChar, 12).Value = variable.fileSize;
-            myCommand.Parameters.Add("@Password", SqlDbType.VarChar, 12).Value = variable.password;
+            myCommand.Parameters.Add("@Password", SqlDbType.VarChar, 100).Value = hashPassword(variable.password, null);
 
             try
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -362,6 +401,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -380,7 +423,6 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -393,6 +435,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -412,7 +458,6 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -425,6 +470,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -445,7 +494,6 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -458,6 +506,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -477,7 +529,6 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -490,6 +541,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -508,7 +563,6 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -521,6 +575,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
 
@@ -540,7 +598,6 @@ namespace DallaLia
             {
                 myConnection.Open();
                 int recordAffected = myCommand.ExecuteNonQuery();
-                myConnection.Close();
                 if (recordAffected > 0)
                 {
                     return true;
@@ -553,6 +610,10 @@ namespace DallaLia
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                myConnection.Close();
             }
         }
         #endregion 데이터 입력/갱신/삭제용 메서드
