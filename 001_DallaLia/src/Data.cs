@@ -188,16 +188,12 @@ namespace DallaLia
             try
             {
                 BoardDataSet ds = getBoardMaster(boardID);
-                string adminPasswsord = ds.BoardMaster[0].AdminPW.ToString();
+                string adminPassword = ds.BoardMaster[0].AdminPW.ToString();
 
-                BoardVariable.BoardIdentifier variable = new BoardVariable.BoardIdentifier();
-                variable.boardID = BIvariable.boardID;
-                variable.groupID = BIvariable.groupID;
-                variable.groupStep = BIvariable.groupStep;
                 BoardDataSet ds2 = getBoardInfomation(BIvariable);
                 string userPassword = ds2.getBoardInfomation[0].Password.ToString();
 
-                if (password.Equals(adminPasswsord) || hashPassword(password, userPassword).Equals(userPassword))
+                if (password.Equals(adminPassword) || hashPassword(password, userPassword).Equals(userPassword))
                 {
                     return true;
                 }
