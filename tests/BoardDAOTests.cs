@@ -22,7 +22,7 @@ namespace DallaLia.Tests
         [Fact]
         public void getTotaRecodeCount_countsWhatTheSearchMatches()
         {
-            string key = NewKey("J5");
+            string key = NewKey("건수");
             Write(key);
             Assert.Equal(List("Test", "", 1, 100000).Length, dao.getTotaRecodeCount(Count("")));
             Assert.Equal(1, dao.getTotaRecodeCount(Count(key)));
@@ -31,7 +31,7 @@ namespace DallaLia.Tests
         [Fact]
         public void hasEditPermission_takesTheAdminOrThePostPassword()
         {
-            var post = Write(NewKey("J7"));
+            var post = Write(NewKey("수정권한"));
             Assert.True(dao.hasEditPermission(post, "Test", "admin"));
             Assert.True(dao.hasEditPermission(post, "Test", "pw"));
             Assert.False(dao.hasEditPermission(post, "Test", "other"));
@@ -41,7 +41,7 @@ namespace DallaLia.Tests
         [Fact]
         public void updateBoard_changesThePostAndOnlyAnExistingOne()
         {
-            var post = Write(NewKey("J8"));
+            var post = Write(NewKey("수정"));
             var list = new BoardVariable.BoardListInput { subject = "고친 제목", writer = "고친이", email = "", fileName = "", fileSize = "", password = "pw" };
             Assert.True(dao.updateBoardList(list, post));
             Assert.True(dao.updateBoardContent(new BoardVariable.BoardContentInput { content = "고친 본문" }, post));
@@ -56,7 +56,7 @@ namespace DallaLia.Tests
         [Fact]
         public void deleteBoard_removesThePostOnce()
         {
-            string key = NewKey("J9");
+            string key = NewKey("삭제");
             var post = Write(key);
             Assert.True(dao.deleteBoardList(post));
             Assert.True(dao.deleteBoardContent(post));
@@ -67,7 +67,7 @@ namespace DallaLia.Tests
         [Fact]
         public void incrementCounts_raiseEachCounterByOne()
         {
-            var post = Write(NewKey("J10"));
+            var post = Write(NewKey("조회수"));
             Assert.True(dao.incrementReadCount(post));
             Assert.True(dao.incrementDownloadCount(post));
             Assert.True(dao.incrementDownloadCount(post));
@@ -89,7 +89,7 @@ namespace DallaLia.Tests
         [Fact]
         public void getGroupStep_placesAReplyAfterItsParentsRepliesAndMovesTheRestOn()
         {
-            string key = NewKey("J11");
+            string key = NewKey("답글");
             var root = Write(key + " R");
             var a = root; a.groupStep = 2;
             Reply(root, 0, key + " A");

@@ -39,9 +39,9 @@ namespace DallaLia.Tests
             return new BoardVariable.BoardIdentifier { boardID = "Test", groupID = (int)List("Test", subject)[0]["GroupID"], groupStep = 1 };
         }
 
-        public static string NewKey(string job)
+        public static string NewKey(string prefix)
         {
-            return job + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            return prefix + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
         [Fact]
@@ -61,7 +61,7 @@ namespace DallaLia.Tests
         public void getBoardList_listsNewestFirstSearchesAndPages()
         {
             var framework = new BoardFramework(ConnectionString);
-            string key = NewKey("J2");
+            string key = NewKey("목록");
             framework.insertBoard(Post("Test", key + "-older"));
             framework.insertBoard(Post("Test", key + "-newer"));
 
