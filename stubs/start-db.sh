@@ -1,6 +1,6 @@
 #!/bin/bash
 # Starts the database for a local run or the tests: MariaDB in a throwaway data folder with
-# 001_DallaLia/sql/schema.sql loaded, and the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433
+# DallaLia/sql/schema.sql loaded, and the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433
 # in front of it. Processes write their pid and log under $RUN_DIR (default /tmp/dallalia).
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -14,7 +14,7 @@ mariadb-install-db --no-defaults --user=root --datadir="$DB" --skip-test-db > "$
 setsid mariadbd --no-defaults --user=root --datadir="$DB" --socket="$DB/sock" --skip-networking \
     --character-set-server=utf8mb4 --pid-file="$RUN_DIR/mariadb.pid" > "$RUN_DIR/mariadb.log" 2>&1 < /dev/null &
 for i in $(seq 60); do mariadb-admin --no-defaults --socket="$DB/sock" ping > /dev/null 2>&1 && break; sleep 0.5; done
-mariadb --no-defaults --socket="$DB/sock" -uroot --default-character-set=utf8mb4 < 001_DallaLia/sql/schema.sql
+mariadb --no-defaults --socket="$DB/sock" -uroot --default-character-set=utf8mb4 < DallaLia/sql/schema.sql
 
 dotnet build stubs/SqlServer/SqlServer.csproj -v q -nologo
 setsid dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll 1433 \

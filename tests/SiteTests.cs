@@ -7,7 +7,7 @@ using Xunit;
 
 namespace DallaLia.Tests
 {
-    // The site as started by 002_WebSite/start-site.sh.
+    // The site as started by WebSite/start-site.sh.
     public class SiteTests
     {
         private readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new System.Uri("http://127.0.0.1:8080/") };
